@@ -71,6 +71,12 @@ namespace Speach
 
 
 			this.textBox1 = new System.Windows.Forms.TextBox();
+			this.textBox2 = new System.Windows.Forms.TextBox();
+			this.listBox2 = new System.Windows.Forms.ListBox();
+			this.textBox1.KeyUp+=new System.Windows.Forms.KeyEventHandler(textBox1_KeyUp);
+			this.textBox1.KeyPress+=new System.Windows.Forms.KeyPressEventHandler(TextBox_KeyPress);
+			this.listBox2.MouseDoubleClick+=new System.Windows.Forms.MouseEventHandler(listBox2_MouseDoubleClick);
+			this.textBox2.Click+=new System.EventHandler(textbox2_click);
 			this.SuspendLayout();
 
 			this.combox1.Location = new System.Drawing.Point(75,10);
