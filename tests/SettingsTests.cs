@@ -28,6 +28,9 @@ namespace Speach.Tests
 
 		static TrackBar Slider(newform f) { return (TrackBar)f.Controls["trackBar1"]; }
 
+		// What the dialog shows: font/style/slider.
+		static string Shown(newform f) { return f.combox1.Text + "/" + f.combox2.Text + "/" + Slider(f).Value; }
+
 		static int BackgroundAlpha(Form1 main) { return ((Bitmap)main.BackgroundImage).GetPixel(0, 0).A; }
 
 		static void WriteIni(string font, string style, string alpha)
@@ -50,7 +53,7 @@ namespace Speach.Tests
 						newform f = o as newform;
 						if (f == null)
 							continue;
-						shown = f.combox1.Text + "/" + f.combox2.Text + "/" + Slider(f).Value + "/" + (f.Owner == main);
+						shown = Shown(f) + "/" + (f.Owner == main);
 						f.Close();
 						return;
 					}
@@ -70,9 +73,7 @@ namespace Speach.Tests
 			using (Form1 main = new Form1())
 			using (newform f = Open(main))
 			{
-				Assert.Equal("楷体", f.combox1.Text);
-				Assert.Equal("斜体", f.combox2.Text);
-				Assert.Equal(120, Slider(f).Value);
+				Assert.Equal("楷体/斜体/120", Shown(f));
 				Assert.Equal("楷体", main.fontt);
 				Assert.Equal(FontStyle.Italic, main.fontStyle);
 				Assert.Equal(120, BackgroundAlpha(main));
@@ -88,9 +89,7 @@ namespace Speach.Tests
 			using (Form1 main = new Form1())
 			using (newform f = Open(main))
 			{
-				Assert.Equal("微软雅黑", f.combox1.Text);
-				Assert.Equal("粗体", f.combox2.Text);
-				Assert.Equal(50, Slider(f).Value);
+				Assert.Equal("微软雅黑/粗体/50", Shown(f));
 			}
 		}
 
@@ -106,11 +105,7 @@ namespace Speach.Tests
 				f.Close();
 				Assert.Equal("200", IniFileHelper.GetValue("背景", "透明度", Ini));
 				using (newform again = Open(main))
-				{
-					Assert.Equal("仿宋", again.combox1.Text);
-					Assert.Equal("正常", again.combox2.Text);
-					Assert.Equal(200, Slider(again).Value);
-				}
+					Assert.Equal("仿宋/正常/200", Shown(again));
 			}
 		}
 
