@@ -152,7 +152,7 @@ namespace Speach
 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(200, 105);
+			this.ClientSize = new System.Drawing.Size(280, 105);
 			this.Controls.Add(this.combox1);
 			this.Controls.Add(this.combox2);
 			this.Controls.Add(this.button1);
@@ -279,6 +279,7 @@ namespace Speach
 				
 				Rectangle r=new Rectangle(3,e.Bounds.Y+1,e.Bounds.Width-5,e.Bounds.Height-2);   
 				e.Graphics.FillRectangle(b,r);   
+				b.Dispose();
 
 			}  
 			else  
@@ -286,6 +287,7 @@ namespace Speach
 				//使用白色背景画刷填充ComboBox控件未选中项。 
 				SolidBrush b = new SolidBrush(Color.FromArgb(255,255,255));
 				e.Graphics.FillRectangle(b, e.Bounds);
+				b.Dispose();
 			}  
 
 			//计算方框的显示范围，PS:跟列表项的文本对齐   
@@ -295,7 +297,8 @@ namespace Speach
 			//获取列表项的文本   
 			string text = combox1.Items[e.Index].ToString();             
 			//显示文本   
-			e.Graphics.DrawString(text, new System.Drawing.Font("宋体", 9F), Brushes.Black, rect2);
+			using (System.Drawing.Font font = new System.Drawing.Font("宋体", 9F))
+				e.Graphics.DrawString(text, font, Brushes.Black, rect2);
 		}
 
 		
@@ -343,11 +346,13 @@ namespace Speach
 				
 				Rectangle r=new Rectangle(3,e.Bounds.Y+1,e.Bounds.Width-5,e.Bounds.Height-2);   
 				e.Graphics.FillRectangle(b,r);
+				b.Dispose();
 
 			}else{   
 				//使用白色背景画刷填充ComboBox控件未选中项。 
 				SolidBrush b = new SolidBrush(Color.FromArgb(255,255,255));
 				e.Graphics.FillRectangle(b, e.Bounds);
+				b.Dispose();
 			}  
 
 			//计算方框的显示范围，PS:跟列表项的文本对齐   
@@ -357,7 +362,8 @@ namespace Speach
 			//获取列表项的文本   
 			string text = combox2.Items[e.Index].ToString();             
 			//显示文本   
-			e.Graphics.DrawString(text, new System.Drawing.Font("宋体", 9F), Brushes.Black, rect2);
+			using (System.Drawing.Font font = new System.Drawing.Font("宋体", 9F))
+				e.Graphics.DrawString(text, font, Brushes.Black, rect2);
 		}
         #endregion
 
