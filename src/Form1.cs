@@ -49,7 +49,10 @@ namespace Speach
 				sf.LineAlignment = StringAlignment.Center;
 				Brush brush = new SolidBrush(highlight ? Color.Yellow : Color.White);
 				g.DrawString(text, font, brush, new RectangleF(0, 0, bmp.Width, bmp.Height), sf);
+				brush.Dispose();
+				sf.Dispose();
 			}
+			font.Dispose();
 			this.BackgroundImage = bmp;
 			this.ClientSize = bmp.Size;
 		}
