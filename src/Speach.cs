@@ -421,7 +421,7 @@ namespace SpeechL
 	/// <summary>
 	/// DISPIDSPRG
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPIDSPRG
 	{
 		
@@ -466,7 +466,7 @@ namespace SpeechL
 	/// <summary>
 	///  DISPIDSPTSI 
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPIDSPTSI
 	{
 		
@@ -481,7 +481,7 @@ namespace SpeechL
 	/// <summary>
 	///  DISPID_SpeechAudio 
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPID_SpeechAudio
 	{
 		
@@ -502,7 +502,7 @@ namespace SpeechL
 	/// <summary>
 	///  DISPID_SpeechAudioStatus 
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPID_SpeechAudioStatus
 	{
 		
@@ -519,7 +519,7 @@ namespace SpeechL
 	/// <summary>
 	///  DISPID_SpeechAudioBufferInfo 
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPID_SpeechAudioBufferInfo
 	{
 		
@@ -532,7 +532,7 @@ namespace SpeechL
 	/// <summary>
 	///  DISPID_SpeechAudioFormat
 	/// </summary>
-	[System.Runtime.InteropServices.TypeLibType(((System.Int16)(16)))]
+	[System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
 	public enum DISPID_SpeechAudioFormat
 	{
 		
