@@ -399,12 +399,9 @@ namespace Speach
             // 0..255 range.
             try{
             string startPath=AppDomain.CurrentDomain.BaseDirectory;
-			 string szyl=IniFileHelper.GetValue("字体","字体样式",Path.Combine(startPath,"config.ini"));
-			 this.combox1.Text=szyl;
-			 string sxlf=IniFileHelper.GetValue("字体","字体粗细",Path.Combine(startPath,"config.ini"));
-			 this.combox2.Text=sxlf;
-			 string btmd=IniFileHelper.GetValue("背景","透明度",Path.Combine(startPath,"config.ini"));
-			 this.trackBar1.Value=Convert.ToInt32(btmd);
+			 this.combox1.Text=IniFileHelper.GetValue("字体","字体样式",Path.Combine(startPath,"config.ini"));
+			 this.combox2.Text=IniFileHelper.GetValue("字体","字体粗细",Path.Combine(startPath,"config.ini"));
+			 this.trackBar1.Value=Convert.ToInt32(IniFileHelper.GetValue("背景","透明度",Path.Combine(startPath,"config.ini")));
             }catch
             {
                  this.combox1.Text="微软雅黑";
