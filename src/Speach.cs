@@ -136,14 +136,14 @@ namespace Speach
 
 			
 			this.label3.Location = new System.Drawing.Point(10,75);
-			this.label3.Name = "label2";
+			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(100, 21);
 			this.label3.TabIndex = 0;
 			this.label3.Text = "背景调节：";
 
 			
 			this.button1.Location = new System.Drawing.Point(200,10);
-			this.button1.Name = "textBox1";
+			this.button1.Name = "button1";
 			this.button1.Text = "确定";
 			this.button1.Size = new System.Drawing.Size(70, 50);
 			this.button1.TabIndex = 0;
