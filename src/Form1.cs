@@ -9,9 +9,9 @@ namespace Speach
 	public class Form1 : System.Windows.Forms.Form
 	{
 		// newform 的默认值：首次运行没有 config.ini 时，下拉框已显示这些值，不会触发改变事件。
-		public string fontt = "微软雅黑";
+		public string fontName = "微软雅黑";
 		public FontStyle fontStyle = FontStyle.Bold;
-		public int changevalue = 50;
+		public int backgroundAlpha = 50;
 		public System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
 		public System.Windows.Forms.ToolStripMenuItem menuItem1;
 
@@ -36,14 +36,14 @@ namespace Speach
 			f.ShowDialog();
 		}
 
-		//画出文字：背景的透明度是 changevalue
+		//画出文字：背景的透明度是 backgroundAlpha
 		public void Draw(string text, bool highlight, int width)
 		{
-			Font font = new Font(this.fontt, 16F, this.fontStyle);
+			Font font = new Font(this.fontName, 16F, this.fontStyle);
 			Bitmap bmp = new Bitmap(width, font.Height);
 			using (Graphics g = Graphics.FromImage(bmp))
 			{
-				g.Clear(Color.FromArgb(this.changevalue, 0, 0, 0));
+				g.Clear(Color.FromArgb(this.backgroundAlpha, 0, 0, 0));
 				StringFormat sf = new StringFormat();
 				sf.Alignment = StringAlignment.Center;
 				sf.LineAlignment = StringAlignment.Center;

@@ -175,7 +175,7 @@ namespace Speach
 
 		//button1点击
 		public void button1_click(object sender, System.EventArgs e){
-			((Speach.Form1)this.Owner).fontt=this.combox1.Text;
+			((Speach.Form1)this.Owner).fontName=this.combox1.Text;
 			((Speach.Form1)this.Owner).Draw("—天若语音朗读—",false,250);
 
 		}
@@ -304,7 +304,7 @@ namespace Speach
 		
 		private void TrackBar1_ValueChanged(object sender, System.EventArgs e)
 		{
-			((Speach.Form1)this.Owner).changevalue=trackBar1.Value;
+			((Speach.Form1)this.Owner).backgroundAlpha=trackBar1.Value;
 			((Speach.Form1)this.Owner).Draw("—天若语音朗读—",false,250);
 			// Focus moves to label1 so the track bar does not keep keyboard focus after a change.
 			label1.Focus();
@@ -317,7 +317,7 @@ namespace Speach
 
 		//字体
 		public void combox1_Changed(object sender,System.EventArgs e){			
-			((Speach.Form1)this.Owner).fontt=combox1.Text;
+			((Speach.Form1)this.Owner).fontName=combox1.Text;
 			((Speach.Form1)this.Owner).Draw("—天若语音朗读—",false,250);
 		}
 		//字体

@@ -61,7 +61,7 @@ namespace Speach.Tests
 				timer.Start();
 				main.menuItem1.PerformClick();
 				Assert.Equal("微软雅黑/粗体/50/True", shown);
-				Assert.Equal("微软雅黑/Bold/50", main.fontt + "/" + main.fontStyle + "/" + BackgroundAlpha(main));
+				Assert.Equal("微软雅黑/Bold/50", main.fontName + "/" + main.fontStyle + "/" + BackgroundAlpha(main));
 				Assert.Equal("粗体", IniFileHelper.GetValue("字体", "字体粗细", Ini));
 			}
 		}
@@ -74,7 +74,7 @@ namespace Speach.Tests
 			using (newform f = Open(main))
 			{
 				Assert.Equal("楷体/斜体/120", Shown(f));
-				Assert.Equal("楷体", main.fontt);
+				Assert.Equal("楷体", main.fontName);
 				Assert.Equal(FontStyle.Italic, main.fontStyle);
 				Assert.Equal(120, BackgroundAlpha(main));
 			}
@@ -116,7 +116,7 @@ namespace Speach.Tests
 			using (newform f = Open(main))
 			{
 				f.combox1.Text = "宋体";
-				Assert.Equal("宋体", main.fontt);
+				Assert.Equal("宋体", main.fontName);
 				f.combox2.Text = "斜体";
 				Assert.Equal(FontStyle.Italic, main.fontStyle);
 				f.combox2.Text = "正常";
@@ -124,7 +124,7 @@ namespace Speach.Tests
 				f.combox2.Text = "粗体";
 				Assert.Equal(FontStyle.Bold, main.fontStyle);
 				Slider(f).Value = 180;
-				Assert.Equal(180, main.changevalue);
+				Assert.Equal(180, main.backgroundAlpha);
 				Assert.Equal(180, BackgroundAlpha(main));
 			}
 		}
@@ -136,9 +136,9 @@ namespace Speach.Tests
 			using (newform f = Open(main))
 			{
 				f.combox1.Text = "黑体";
-				main.fontt = "";
+				main.fontName = "";
 				f.button1.PerformClick();
-				Assert.Equal("黑体", main.fontt);
+				Assert.Equal("黑体", main.fontName);
 			}
 		}
 
